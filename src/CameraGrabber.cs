@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class CameraGrabber : MonoBehaviour {
+    public NavMeshAgent agent;
+    public bool didUpdate = false;
+	// Use this for initialization
+	void Start ()
+    {
+        agent = ((NavMeshAgent)GetComponent(typeof(NavMeshAgent)));
+        if(agent.speed == 1)
+        {
+            GameObject camHolder = null;
+            camHolder = GameObject.Find("CameraHolder");
+            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(((Transform)transform).gameObject);
+            GameObject canvas = null;
+            canvas = GameObject.Find("Canvas");
+            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = ((Transform)transform).gameObject.GetComponent<Rigidbody>();
+            didUpdate = true;
+        }
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+	    if (didUpdate)
+        {
+            return;
+        }
+        if (agent.speed == 1)
+        {
+            GameObject camHolder = null;
+            camHolder = GameObject.Find("CameraHolder");
+            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(((Transform)transform).gameObject);
+            GameObject canvas = null;
+            canvas = GameObject.Find("Canvas");
+            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = ((Transform)transform).gameObject.GetComponent<Rigidbody>();
+            didUpdate = true;
+        }
+    }
+}
