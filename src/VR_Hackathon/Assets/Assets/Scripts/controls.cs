@@ -158,7 +158,7 @@ public class controls : MonoBehaviour
 				weapon2Label = itemArray[Itemnum];
 				weapon2 = Itemnum;
 			}
-			((a)col.gameObject.GetComponent(typeof(a))).Deactivate();
+			((MysticGlyph)col.gameObject.GetComponent(typeof(MysticGlyph))).Deactivate();
 		}
 		if (col.gameObject.tag == "powerup")
 		{
@@ -175,7 +175,7 @@ public class controls : MonoBehaviour
 				powerUp2Label = itemArray[Itemnum];
 				powerUp2 = Itemnum;
 			}
-			((a)col.gameObject.GetComponent(typeof(a))).Deactivate();
+			((MysticGlyph)col.gameObject.GetComponent(typeof(MysticGlyph))).Deactivate();
 		}
 	}
 
