@@ -28,7 +28,7 @@ public class returnToMenu : MonoBehaviour
 			{
 				UnityEngine.Object.Destroy(powerups[j]);
 			}
-			GameObject[] weapons = GameObject.FindGameObjectsWithTag("weapon");
+			GameObject[] weapons = GameObject.FindGameObjectsWithTag("weaponPickUp");
 			for (int k = 0; k < weapons.Length; k++)
 			{
 				UnityEngine.Object.Destroy(weapons[k]);
