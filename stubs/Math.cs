@@ -131,7 +131,7 @@ namespace UnityEngine
         static System.Random source = new System.Random();
 
         // never returns max
-        public static int Range(int min, int max) { return max > min ? source.Next(min, max) : min; }
+        public static int Range(int min, int max) { return source.Next(min, max); }
     }
 
     public struct Rect

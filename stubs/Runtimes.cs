@@ -14,7 +14,7 @@ namespace Boo.Lang.Runtime
         // numbers compare by value whatever their type, anything else by Equals
         public static bool EqualityOperator(object lhs, object rhs)
         {
-            if (lhs is IConvertible && rhs is IConvertible && IsNumber(lhs) && IsNumber(rhs))
+            if (lhs != null && rhs != null && IsNumber(lhs) && IsNumber(rhs))
                 return Convert.ToDouble(lhs) == Convert.ToDouble(rhs);
             return lhs == null ? rhs == null : lhs.Equals(rhs);
         }
