@@ -117,10 +117,8 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type)
         {
-            Component c = GetComponent(type);
-            foreach (GameObject child in Engine.Live().Where(o => o.transform.parent == transform))
-                c = c ?? child.GetComponentInChildren(type);
-            return c;
+            return GetComponent(type) ?? Engine.Live().Where(o => o.transform.parent == transform)
+                .Select(child => child.GetComponentInChildren(type)).FirstOrDefault(c => c != null);
         }
 
         public static GameObject Find(string name) { return Engine.Live().FirstOrDefault(o => o.name == name); }
