@@ -52,8 +52,8 @@ public class CameraControl : MonoBehaviour {
 
         // hardcode rotation for WebGL Color Bug on video recording
         int tmp = 50;
-        Quaternion rotation = mainCam.transform.rotation;
+        Vector3 rotation = mainCam.transform.eulerAngles;
         rotation.x = tmp;
-        mainCam.transform.rotation = rotation;
+        mainCam.transform.eulerAngles = rotation;
 	}
 }

@@ -65,8 +65,10 @@ public class RaceTests
         CameraControl holder = GameObject.Find("CameraHolder").GetComponent<CameraControl>();
         Assert.Same(car, holder.mainCamScript.player);
         Assert.Same(car, holder.rearCamScript.player);
-        Lines.Play("200");
         Vector3 main = holder.mainCam.transform.position - car.transform.position;
+        Assert.True(main.z < -4 && main.y > 3);
+        Lines.Play("200");
+        main = holder.mainCam.transform.position - car.transform.position;
         Assert.True(main.z < -4 && main.y > 3);
         Assert.True(holder.mainCam.enabled && !holder.rearCam.enabled);
         Lines.Play("k");

@@ -20,9 +20,9 @@ public class trackGenFollow : MonoBehaviour {
 		Vector3 behind = distBehind*player.transform.forward;
 		Vector3 up = height*player.transform.up;
 		Vector3 pos = player.transform.position;
-		Vector3 cameraPos = behind + up + pos;
+		Vector3 cameraPos = behind + up;
 
-		posAvg = cameraPos + player.transform.position;
+		posAvg = cameraPos;
 		posArray [iter] = cameraPos;
 		iter++;
 		iter %= maxLen;

@@ -50,8 +50,8 @@ public class followPlayer : MonoBehaviour
 		Vector3 behind = (float)distBehind * player.transform.forward;
 		Vector3 above = (float)height * player.transform.up;
 		offset = player.transform.position;
-		Vector3 start = (posArray[iter] = behind + above + offset);
-		posAvg = start + offset;
+		Vector3 start = (posArray[iter] = behind + above);
+		posAvg = start;
 		iter++;
 		iter %= maxLen;
 	}
