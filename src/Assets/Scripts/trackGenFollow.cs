@@ -19,7 +19,6 @@ public class trackGenFollow : MonoBehaviour {
 
 		Vector3 behind = distBehind*player.transform.forward;
 		Vector3 up = height*player.transform.up;
-		Vector3 pos = player.transform.position;
 		Vector3 cameraPos = behind + up;
 
 		posAvg = cameraPos;
