@@ -11,10 +11,10 @@ public class CameraGrabber : MonoBehaviour {
         {
             GameObject camHolder = null;
             camHolder = GameObject.Find("CameraHolder");
-            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(((Transform)transform).gameObject);
+            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(gameObject);
             GameObject canvas = null;
             canvas = GameObject.Find("Canvas");
-            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = ((Transform)transform).gameObject.GetComponent<Rigidbody>();
+            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = gameObject.GetComponent<Rigidbody>();
             didUpdate = true;
         }
 	}
@@ -30,10 +30,10 @@ public class CameraGrabber : MonoBehaviour {
         {
             GameObject camHolder = null;
             camHolder = GameObject.Find("CameraHolder");
-            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(((Transform)transform).gameObject);
+            ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(gameObject);
             GameObject canvas = null;
             canvas = GameObject.Find("Canvas");
-            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = ((Transform)transform).gameObject.GetComponent<Rigidbody>();
+            ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = gameObject.GetComponent<Rigidbody>();
             didUpdate = true;
         }
     }

@@ -38,7 +38,7 @@ public class accelerate : MonoBehaviour
 			float height = (backHit.distance + frontHit.distance) / 2f;
 			int pitch = (int)(Mathf.Atan(backHit.distance - frontHit.distance) * 180f / (float)Math.PI);
 			int roll = (int)(Mathf.Atan(rightHit.distance - leftHit.distance) * 180f / (float)Math.PI);
-			transform.Rotate(new Vector3((float)(-pitch), 0f, (float)(-roll)));
+			transform.Rotate(new Vector3(-pitch, 0f, -roll));
 			if (height <= 1.4f)
 			{
 				rb.AddForce(transform.up * (1f / (height + 1f) / 2f));
@@ -58,11 +58,11 @@ public class accelerate : MonoBehaviour
 		}
 		if (!(rb.velocity.magnitude >= maxSpeed + 0.1f) && !(rb.velocity.magnitude <= maxSpeed - 0.1f))
 		{
-			rb.velocity = transform.forward * (float)maxSpeed;
+			rb.velocity = transform.forward * maxSpeed;
 		}
 		else
 		{
-			Vector3 correction = transform.forward * ((float)maxSpeed - rb.velocity.magnitude) * 0.5f;
+			Vector3 correction = transform.forward * (maxSpeed - rb.velocity.magnitude) * 0.5f;
 			rb.AddForce(correction);
 		}
 		rb.velocity = transform.forward * rb.velocity.magnitude;

@@ -9,7 +9,7 @@ public class buildLevel : MonoBehaviour
 	public virtual void Start()
 	{
 		level = GameObject.Find("Generated_Track");
-		if ((bool)level)
+		if (level)
 		{
 			level.transform.position = new Vector3(0f, 0f, 0f);
 		}

@@ -47,8 +47,8 @@ public class followPlayer : MonoBehaviour
 		player = (GameObject)value;
 		havePlayer = true;
 		moveScript = (Move)player.GetComponent(typeof(Move));
-		Vector3 behind = (float)distBehind * player.transform.forward;
-		Vector3 above = (float)height * player.transform.up;
+		Vector3 behind = distBehind * player.transform.forward;
+		Vector3 above = height * player.transform.up;
 		offset = player.transform.position;
 		Vector3 start = (posArray[iter] = behind + above);
 		posAvg = start;
@@ -100,8 +100,8 @@ public class followPlayer : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 behind = (float)distBehind * player.transform.forward;
-		Vector3 above = (float)height * player.transform.up;
+		Vector3 behind = distBehind * player.transform.forward;
+		Vector3 above = height * player.transform.up;
 		Vector3 relative = behind + above;
 		offset = player.transform.position;
 		if (maxed)
@@ -109,7 +109,7 @@ public class followPlayer : MonoBehaviour
 			posAvg *= maxLen;
 			posAvg -= posArray[iter];
 			posAvg += relative;
-			posAvg /= (float)maxLen;
+			posAvg /= maxLen;
 			posArray[iter] = relative;
 		}
 		else
@@ -117,7 +117,7 @@ public class followPlayer : MonoBehaviour
 			posAvg *= iter;
 			posAvg += relative;
 			posArray[iter] = relative;
-			posAvg /= (float)(iter + 1);
+			posAvg /= iter + 1;
 		}
 		if (iter == maxLen - 1)
 		{

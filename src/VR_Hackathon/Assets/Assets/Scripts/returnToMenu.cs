@@ -14,7 +14,7 @@ public class returnToMenu : MonoBehaviour
 		if (GUI.Button(new Rect(64f, 64f, 256f, 128f), string.Empty))
 		{
 			level = GameObject.Find("Generated_Track");
-			if ((bool)level)
+			if (level)
 			{
 				UnityEngine.Object.Destroy(level);
 			}
