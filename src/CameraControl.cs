@@ -51,9 +51,8 @@ public class CameraControl : MonoBehaviour {
 
 
         // hardcode rotation for WebGL Color Bug on video recording
-        int tmp = 50;
         Vector3 rotation = mainCam.transform.eulerAngles;
-        rotation.x = tmp;
+        rotation.x = 50;
         mainCam.transform.eulerAngles = rotation;
 	}
 }

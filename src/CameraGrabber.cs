@@ -9,11 +9,9 @@ public class CameraGrabber : MonoBehaviour {
         agent = ((NavMeshAgent)GetComponent(typeof(NavMeshAgent)));
         if(agent.speed == 1)
         {
-            GameObject camHolder = null;
-            camHolder = GameObject.Find("CameraHolder");
+            GameObject camHolder = GameObject.Find("CameraHolder");
             ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(gameObject);
-            GameObject canvas = null;
-            canvas = GameObject.Find("Canvas");
+            GameObject canvas = GameObject.Find("Canvas");
             ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = gameObject.GetComponent<Rigidbody>();
             didUpdate = true;
         }
@@ -28,11 +26,9 @@ public class CameraGrabber : MonoBehaviour {
         }
         if (agent.speed == 1)
         {
-            GameObject camHolder = null;
-            camHolder = GameObject.Find("CameraHolder");
+            GameObject camHolder = GameObject.Find("CameraHolder");
             ((CameraControl)camHolder.GetComponent(typeof(CameraControl))).getPlayer(gameObject);
-            GameObject canvas = null;
-            canvas = GameObject.Find("Canvas");
+            GameObject canvas = GameObject.Find("Canvas");
             ((velocityPointer)canvas.GetComponentInChildren(typeof(velocityPointer))).player = gameObject.GetComponent<Rigidbody>();
             didUpdate = true;
         }

@@ -30,9 +30,8 @@ public class TrackGenCameraControl : MonoBehaviour {
         mainCam.enabled = true;
 
         // hardcode rotation for WebGL Color Bug on video recording
-        int tmp = 50;
         Vector3 rotation = mainCam.transform.eulerAngles;
-        rotation.x = tmp;
+        rotation.x = 50;
         mainCam.transform.eulerAngles = rotation;
     }
 }

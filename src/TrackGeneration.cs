@@ -113,18 +113,14 @@ public class TrackGeneration : MonoBehaviour {
             }
         }else if (recording == 1)
         { //create new obj and copy all tiles to new mesh
-            Vector3[] Vs = null;
-            Vs = new Vector3[2 * list.length];
+            Vector3[] Vs = new Vector3[2 * list.length];
 
-            Vector2[] Vts = null;
-            Vts = new Vector2[2 * list.length];
+            Vector2[] Vts = new Vector2[2 * list.length];
 
-            Vector3[] Ns = null;
-            Ns = new Vector3[2 * list.length];
+            Vector3[] Ns = new Vector3[2 * list.length];
 
-            int[] Ts = null;
             int vertCount = 6 * 2 * (list.length - 1);
-            Ts = new int[vertCount];
+            int[] Ts = new int[vertCount];
 
             for (int i = 0; i < list.length; i++)
             {

@@ -11,8 +11,7 @@ public class velocityPointer : MonoBehaviour {
 	public virtual void Update () {
 
 		if (player != null) {
-			float velocity;
-			velocity = player.velocity.magnitude / 40;
+			float velocity = player.velocity.magnitude / 40;
 			if (velocity > 1) velocity = 1;
 			float angle =  velocity*186 + 9;
 

@@ -218,9 +218,8 @@ public class controls : MonoBehaviour
 		powerUp2Label = string.Empty;
 	}
 
-	public virtual void executeItem(object Itemnum)
+	public virtual void executeItem(object item)
 	{
-		object item = Itemnum;
 		if (RuntimeServices.EqualityOperator(item, 0))
 		{
 			Fireball();

@@ -50,8 +50,8 @@ public class followPlayer : MonoBehaviour
 		Vector3 behind = distBehind * player.transform.forward;
 		Vector3 above = height * player.transform.up;
 		offset = player.transform.position;
-		Vector3 start = (posArray[iter] = behind + above);
-		posAvg = start;
+		posArray[iter] = behind + above;
+		posAvg = posArray[iter];
 		iter++;
 		iter %= maxLen;
 	}
