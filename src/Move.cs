@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -95,8 +96,8 @@ public class Move : MonoBehaviour {
         if ( detectDelta1 && detectDelta2 != false && detectDelta3 != false && detectDelta4 != false ) {
             flag = true;
             float distance = ( hit2.distance + hit1.distance)/2;
-            pitch = (int)(Mathf.Atan(hit2.distance - hit1.distance) * 180 / 3.1415927f);
-            z_angle = Mathf.Atan(hit3.distance - hit4.distance) * 180 / 3.1415927f;
+            pitch = (int)(Mathf.Atan(hit2.distance - hit1.distance) * 180 / (float)Math.PI);
+            z_angle = Mathf.Atan(hit3.distance - hit4.distance) * 180 / (float)Math.PI;
 
             transform.Rotate ( new Vector3(-pitch, 0, -(float)z_angle));
             if ( distance <= 1.4f )

@@ -24,7 +24,7 @@ public class accelerate : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		int trackMask = 512;
+		int trackMask = 1 << 9;
 		RaycastHit frontHit = default(RaycastHit);
 		RaycastHit backHit = default(RaycastHit);
 		RaycastHit rightHit = default(RaycastHit);
