@@ -19,8 +19,8 @@ public class seek : MonoBehaviour {
 			RaycastHit hitLeft= new RaycastHit ();
 			RaycastHit hitRight= new RaycastHit ();
 
-			bool leftHit = Physics.Raycast(transform.position + transform.right * 0.05f, transform.forward, out hitRight, detectDistance, layerMask);
-			bool rightHit = Physics.Raycast(transform.position - transform.right * 0.05f, transform.forward, out hitLeft, detectDistance, layerMask);
+			bool rightHit = Physics.Raycast(transform.position + transform.right * 0.05f, transform.forward, out hitRight, detectDistance, layerMask);
+			bool leftHit = Physics.Raycast(transform.position - transform.right * 0.05f, transform.forward, out hitLeft, detectDistance, layerMask);
 
 			if(leftHit && rightHit){
 				Debug.Log("Fireball near a wall, that's a rhyme and this is not");

@@ -246,8 +246,8 @@ public class controls : MonoBehaviour
 	{
 		Soundnum = UnityEngine.Random.Range(9, 13);
 		AudioSource.PlayClipAtPoint(soundArray[Soundnum], gameObject.transform.position);
-		Vector3 vector = gameObject.transform.position + gameObject.transform.forward * 6f;
-		GameObject projectile = (GameObject)UnityEngine.Object.Instantiate(fireball, vector, Quaternion.identity);
+		Vector3 position = gameObject.transform.position + gameObject.transform.forward * 6f;
+		GameObject projectile = (GameObject)UnityEngine.Object.Instantiate(fireball, position, Quaternion.identity);
 		((Rigidbody)projectile.GetComponent(typeof(Rigidbody))).velocity = ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).velocity + ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).transform.forward;
 		((Rigidbody)projectile.GetComponent(typeof(Rigidbody))).rotation = ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).rotation;
 		((seek)projectile.GetComponent(typeof(seek))).player = gameObject;
@@ -265,8 +265,8 @@ public class controls : MonoBehaviour
 	{
 		Soundnum = UnityEngine.Random.Range(29, 33);
 		AudioSource.PlayClipAtPoint(soundArray[Soundnum], gameObject.transform.position);
-		Vector3 vector = gameObject.transform.position + gameObject.transform.forward * 6f;
-		GameObject projectile = (GameObject)UnityEngine.Object.Instantiate(slingshot, vector, Quaternion.identity);
+		Vector3 position = gameObject.transform.position + gameObject.transform.forward * 6f;
+		GameObject projectile = (GameObject)UnityEngine.Object.Instantiate(slingshot, position, Quaternion.identity);
 		((Rigidbody)projectile.GetComponent(typeof(Rigidbody))).velocity = ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).velocity + ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).transform.forward;
 		((Rigidbody)projectile.GetComponent(typeof(Rigidbody))).rotation = ((Rigidbody)gameObject.GetComponent(typeof(Rigidbody))).rotation;
 		((switchOnCollide)projectile.GetComponent(typeof(switchOnCollide))).setShooter(gameObject);
