@@ -49,7 +49,6 @@ public class followPlayer : MonoBehaviour
 		moveScript = (Move)player.GetComponent(typeof(Move));
 		Vector3 behind = distBehind * player.transform.forward;
 		Vector3 above = height * player.transform.up;
-		offset = player.transform.position;
 		posArray[iter] = behind + above;
 		posAvg = posArray[iter];
 		iter++;
